@@ -131,6 +131,7 @@ public static class Game
             colors.Fish = Pieces = Row("Fish", 7, true);
             foreach (var fish in Pieces)
                 fish.SetActive(false);
+            Wire<ColorLevelObjMove>(colors);
         }
         if (scene == "Level2")
         {

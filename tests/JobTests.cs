@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -24,6 +25,26 @@ public class JobTests
         }
         Player.Start();
         Assert.All(((LevelScene)Game.Manager).Stars, star => Assert.True(star.activeSelf));
+    }
+
+    [Fact]
+    public void ColorsFillsEveryDoorWithItsFishAsTheFishComeIn()
+    {
+        Player.Start("Level1Click");
+        var colors = (ColorLevelManager)Game.Manager;
+        int[] shownInAll = { 1, 3, 3, 6, 6, 7, 7 };
+        for (int score = 0; score < 7; score++)
+        {
+            Player.Act("wait 200");
+            Assert.Equal(shownInAll[score], colors.Fish.Count(fish => fish.activeSelf) + score);
+            int fish = Player.Drop(1).Single();
+            Assert.Equal(score + 1, ColorLevelManager.ScoreValue);
+            Assert.Equal(1, colors.HouseDoor[fish - 1].GetComponent<Image>().fillAmount);
+            Assert.False(colors.Fish[fish - 1].activeSelf);
+        }
+        Player.Act("wait 1000");
+        Assert.Equal(7, Player.Count("PutSound sounds"));
+        Player.Printed("ClappingSound sounds", "WelDonePanel shown", "scene LevelScene loaded", "Star1 shown");
     }
 
     [Fact]
