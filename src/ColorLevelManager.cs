@@ -128,13 +128,13 @@ public class ColorLevelManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Shows one more fish; by score 5 six fish have been shown, so exactly one index remains and
-    /// the loop ends on it.
+    /// Shows one more fish; by score 5 six fish have been shown or, ThirdNum, are still to come, so
+    /// exactly one index remains and the loop ends on it.
     /// </summary>
     public void FourthTimeFishTrue()
     {
         int Num4 = Random.Range(0,7);
-         if (IsFishTrue[Num4])
+         if (IsFishTrue[Num4] || Num4 == ThirdNum)
         {
             FourthTimeFishTrue();
         }
