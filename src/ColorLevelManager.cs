@@ -37,8 +37,11 @@ public class ColorLevelManager : MonoBehaviour
     void Start()
     {
         ScoreValue = 0;
+        IsImg1Trigger = false;            IsImg2Trigger = false;            IsImg3Trigger = false;
+        IsImg4Trigger = false;            IsImg5Trigger = false;            IsImg6Trigger = false;
+        IsImg7Trigger = false;
 
-        // Statics outlive a scene load, so the fish flags are cleared here on every Start.
+        // Statics outlive a scene load, so the door and fish flags are cleared here on every Start.
         for (int i = 0; i < 7; i++)
         {
             IsFishTrue[i] = false;

@@ -32,6 +32,9 @@ public class Level2Manager : MonoBehaviour
 
     void Start()
     {       
+        IsImg1Trigger = false;            IsImg2Trigger = false;            IsImg3Trigger = false;
+        IsImg4Trigger = false;            IsImg5Trigger = false;            IsImg6Trigger = false;
+        IsImg7Trigger = false;            IsImg8Trigger = false;
         WelDonePanel.SetActive(false);
         // The box-complete animation is held off until every lock is open.
         CompleteBoxAnim.GetComponent<Animator>().enabled = false;

@@ -18,8 +18,8 @@ public class Level3Manager : MonoBehaviour
     public static Vector3 MainPos;
     public GameObject[] Animals = new GameObject[8];
     /// <summary>
-    /// Static, so these flags outlive a scene reload. AllTrigger clears them only after all eight
-    /// are set, so leaving mid-round carries the done slots into the next visit.
+    /// Static, so these flags outlive a scene reload; Start clears them for each visit, and
+    /// AllTrigger once all eight are set.
     /// </summary>
     public static bool IsImg1Trigger; 
     public static bool IsImg2Trigger;
@@ -38,6 +38,14 @@ public class Level3Manager : MonoBehaviour
 
     void Start()
     {
+        IsImg1Trigger = false;
+        IsImg2Trigger = false;
+        IsImg3Trigger = false;
+        IsImg4Trigger = false;
+        IsImg5Trigger = false;
+        IsImg6Trigger = false;
+        IsImg7Trigger = false;
+        IsImg8Trigger = false;
         BackBtn.SetActive(false);
     }
 

@@ -16,8 +16,8 @@ public class Level4Manager : MonoBehaviour
     public AudioSource ClappingSound;
     public GameObject[] Animals = new GameObject[7];
     /// <summary>
-    /// Static like Level3's flags, so they also survive a scene reload and clear only once all
-    /// seven are set.
+    /// Static like Level3's flags, so they also survive a scene reload; Start clears them for each
+    /// visit, and AllTrigger once all seven are set.
     /// </summary>
     public static bool IsImg1Trigger;
     public static bool IsImg2Trigger;
@@ -32,6 +32,13 @@ public class Level4Manager : MonoBehaviour
 
     void Start()
     {
+        IsImg1Trigger = false;
+        IsImg2Trigger = false;
+        IsImg3Trigger = false;
+        IsImg4Trigger = false;
+        IsImg5Trigger = false;
+        IsImg6Trigger = false;
+        IsImg7Trigger = false;
         // Runs the intro animation, then disables the Animator after about 45 frames (about 0.75 s
         // at 60 fps), so it stops driving the object.
         DownAnimalsObj.GetComponent<Animator>().enabled = true;

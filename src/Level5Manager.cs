@@ -27,8 +27,8 @@ public class Level5Manager : MonoBehaviour
     public static Vector3 MainPos;
 
     /// <summary>
-    /// Static, so the filled state outlives this instance; AllTrigger clears all six at once when
-    /// the set is complete.
+    /// Static, so the filled state outlives this instance; Start clears all six for each visit, and
+    /// AllTrigger when the set is complete.
     /// </summary>
     public static bool IsImg1Trigger, IsImg2Trigger, IsImg3Trigger, IsImg4Trigger, IsImg5Trigger,IsImg6Trigger;
 
@@ -47,7 +47,12 @@ public class Level5Manager : MonoBehaviour
 
     void Start()
     {
-
+        IsImg1Trigger = false;
+        IsImg2Trigger = false;
+        IsImg3Trigger = false;
+        IsImg4Trigger = false;
+        IsImg5Trigger = false;
+        IsImg6Trigger = false;
     }
 
     void Update()
