@@ -55,9 +55,15 @@ public static class Game
     static void Click(string name)
     {
         var method = Manager.GetType().GetMethod(name, Type.EmptyTypes);
-        if (method == null || !method.IsPublic)
+        if (method == null)
         {
-            Console.WriteLine("no button " + name + " in scene " + Manager.GetType().Name);
+            Console.WriteLine("no button " + name + " in this scene");
+            return;
+        }
+        // A button that the scene has as an object, such as Level3's BackBtn, can't be pressed while hidden.
+        if (Manager.GetType().GetField(name.Replace("Click", ""))?.GetValue(Manager) is GameObject button && !button.activeSelf)
+        {
+            Console.WriteLine(button.name + " is not shown");
             return;
         }
         method.Invoke(Manager, null);
