@@ -60,12 +60,6 @@ public static class Game
             Console.WriteLine("no button " + name + " in this scene");
             return;
         }
-        // A button that the scene has as an object, such as Level3's BackBtn, can't be pressed while hidden.
-        if (Manager.GetType().GetField(name.Replace("Click", ""))?.GetValue(Manager) is GameObject button && !button.activeSelf)
-        {
-            Console.WriteLine(button.name + " is not shown");
-            return;
-        }
         method.Invoke(Manager, null);
         Wait(1);
     }
