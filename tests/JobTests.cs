@@ -45,6 +45,14 @@ public class JobTests
         Player.Act("wait 1000");
         Assert.Equal(7, Player.Count("PutSound sounds"));
         Player.Printed("ClappingSound sounds", "WelDonePanel shown", "scene LevelScene loaded", "Star1 shown");
+
+        // A quick player reaches score 5 before the last fish of the score-3 group is shown; every
+        // fish must still come once. The fifth score's pick is random, so the level is played often.
+        for (int play = 0; play < 10; play++)
+        {
+            Player.Start("Level1Click");
+            Assert.Equal(7, Player.Drop().Count);
+        }
     }
 
     [Fact]

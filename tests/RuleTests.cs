@@ -18,6 +18,8 @@ public class RuleTests
         Player.Start(button);
         Player.Drop(2);
         Player.Act("click BackBtnClick", "click " + button);
+        foreach (var flag in Game.Manager.GetType().GetFields().Where(f => f.IsStatic && f.FieldType == typeof(bool)))
+            Assert.False((bool)flag.GetValue(null), flag.Name + " is still set from the last visit");
         Assert.Equal(slots, Player.Drop().Count);
         Player.Printed("WelDonePanel shown", "scene LevelScene loaded");
     }
