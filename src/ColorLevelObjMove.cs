@@ -345,12 +345,12 @@ public class ColorLevelObjMove : MonoBehaviour
         }
     }
     /// <summary>
-    /// Closes the match window after about three frames, so only an overlap present right at
-    /// release counts.
+    /// Closes the match window after about three frames, but not before one physics step has run
+    /// its trigger callbacks, so only an overlap present right at release counts.
     /// </summary>
     IEnumerator TopBottomCall()
     {
-        yield return new WaitForSeconds(3 * Time.deltaTime);
+        yield return new WaitForSeconds(Mathf.Max(3 * Time.deltaTime, Time.fixedDeltaTime));
         IsBack = false;
     }
     /// <summary>

@@ -377,9 +377,10 @@ public class Level3ObjMove : MonoBehaviour
 
     IEnumerator TopBottomCall()
     {
-        // About three frames: the window in which a resting trigger contact can still count as a
-        // match before IsBack clears.
-        yield return new WaitForSeconds(3 * Time.deltaTime);
+        // About three frames, and at least one physics step, whose trigger callbacks must fall in
+        // it: the window in which a resting trigger contact can still count as a match before
+        // IsBack clears.
+        yield return new WaitForSeconds(Mathf.Max(3 * Time.deltaTime, Time.fixedDeltaTime));
         IsBack = false;
     }
 

@@ -382,8 +382,9 @@ public class Level4ObjMove : MonoBehaviour
     IEnumerator TopBottomCall()
     {
         // Time is derived from the current frame time, so the wait is roughly three frames
-        // whatever the frame rate.
-        yield return new WaitForSeconds(3 * Time.deltaTime);
+        // whatever the frame rate, but never shorter than the physics step in which the trigger
+        // callbacks run.
+        yield return new WaitForSeconds(Mathf.Max(3 * Time.deltaTime, Time.fixedDeltaTime));
         IsBack = false;
     }
 

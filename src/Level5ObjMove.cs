@@ -323,8 +323,9 @@ public class Level5ObjMove : MonoBehaviour
 
     IEnumerator TopBottomCall()
     {
-        // About three frames' time, scaled by the current frame time.
-        yield return new WaitForSeconds(3 * Time.deltaTime);
+        // About three frames' time, scaled by the current frame time, and at least one physics
+        // step, so a trigger callback falls inside it.
+        yield return new WaitForSeconds(Mathf.Max(3 * Time.deltaTime, Time.fixedDeltaTime));
         IsBack = false;
     }
 

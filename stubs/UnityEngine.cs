@@ -199,6 +199,16 @@ namespace UnityEngine
         /// The stand-in plays a steady 60 frames a second.
         /// </summary>
         public static float deltaTime => 1f / 60f;
+
+        /// <summary>
+        /// The physics step, Unity's default: trigger callbacks run once a step.
+        /// </summary>
+        public static float fixedDeltaTime => 0.02f;
+    }
+
+    public static class Mathf
+    {
+        public static float Max(float a, float b) => a > b ? a : b;
     }
 
     public static class Random
