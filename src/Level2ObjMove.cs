@@ -313,16 +313,16 @@ public class Level2ObjMove : MonoBehaviour
         }
     }
     /// <summary>
-    /// On release, opens the match window and, if no return is already running, starts this piece
+    /// On release, if no return is already running, opens the match window and starts this piece
     /// flying back.
     /// </summary>
     public void OnMouseUp()
     {
-        IsBack = true;       
         // Resets the shared counter so the next press captures a fresh start position.
         i = 1;
         if (!IsImg1Up && !IsImg2Up && !IsImg3Up && !IsImg4Up && !IsImg5Up && !IsImg6Up && !IsImg7Up && !IsImg8Up)
         {
+            IsBack = true;
             if (this.CompareTag("Part1") && IsDrag)
             {
                 // The miss sound starts at once and is stopped in OnTriggerStay2D if the drop

@@ -309,11 +309,11 @@ public class Level3ObjMove : MonoBehaviour
 
     public void OnMouseUp()
     {
-        IsBack = true;
         // Reset even when no drag ran, so the next press starts fresh.
         i = 1;
         if (IsImg1Up == false && IsImg2Up == false && IsImg3Up == false && IsImg4Up == false && IsImg5Up == false && IsImg6Up == false && IsImg7Up == false && IsImg8Up == false)
         {
+            IsBack = true;
             // Every release after a real drag first starts a return and plays the wrong sound. A
             // correct contact in OnTriggerStay2D during the next few frames cancels both.
             if (tag == "Part1" && IsDrag == true)

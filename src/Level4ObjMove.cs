@@ -310,11 +310,11 @@ public class Level4ObjMove : MonoBehaviour
     /// </summary>
     public void OnMouseUp()
     {
-        IsBack = true;
         i = 1;
         // A piece already returning ignores a second release.
         if (!IsImg1Up && !IsImg2Up && !IsImg3Up && !IsImg4Up && !IsImg5Up && !IsImg6Up && !IsImg7Up)
         {
+            IsBack = true;
             // A wrong drop is assumed: the miss sound plays and the return starts. If the piece is
             // over its slot, OnTriggerStay2D stops the sound and cancels the return.
             if (this.CompareTag("Part1") && IsDrag)

@@ -267,10 +267,10 @@ public class Level5ObjMove : MonoBehaviour
     /// </summary>
     public void OnMouseUp()
     {
-        IsBack = true;
         i = 1;
         if (!IsImg1Up && !IsImg2Up && !IsImg3Up && !IsImg4Up && !IsImg5Up && !IsImg6Up)
         {
+            IsBack = true;
             if (this.CompareTag("Part1") && IsDrag)
             {
                 NoSound.Play();
