@@ -57,12 +57,12 @@ public class ColorLevelObjMove : MonoBehaviour
 
     
     /// <summary>
-    /// Moves each returning piece back to MainPos and PanelScale, then restores its Animator once
-    /// it is exactly there.
+    /// Moves this piece back to MainPos and PanelScale while it returns, one step a frame however
+    /// many fish are shown, then restores its Animator once it is exactly there.
     /// </summary>
     void Update()
     {
-        if (IsImg1Up)
+        if (IsImg1Up && this.CompareTag("Part1"))
         {
 
             // MoveTowards never overshoots, so the exact equality test further down will
@@ -71,37 +71,37 @@ public class ColorLevelObjMove : MonoBehaviour
             MoveImg1.transform.localScale = Vector3.MoveTowards(MoveImg1.transform.localScale, ColorLevelManager.PanelScale, _Speed*_Speed);
 
         }
-        if (IsImg2Up)
+        if (IsImg2Up && this.CompareTag("Part2"))
         {
 
             MoveImg2.transform.position = Vector3.MoveTowards(MoveImg2.transform.position, ColorLevelManager.MainPos, _Speed);
             MoveImg2.transform.localScale = Vector3.MoveTowards(MoveImg2.transform.localScale, ColorLevelManager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg3Up)
+        if (IsImg3Up && this.CompareTag("Part3"))
         {
 
             MoveImg3.transform.position = Vector3.MoveTowards(MoveImg3.transform.position, ColorLevelManager.MainPos, _Speed);
             MoveImg3.transform.localScale = Vector3.MoveTowards(MoveImg3.transform.localScale, ColorLevelManager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg4Up)
+        if (IsImg4Up && this.CompareTag("Part4"))
         {
 
             MoveImg4.transform.position = Vector3.MoveTowards(MoveImg4.transform.position, ColorLevelManager.MainPos, _Speed);
             MoveImg4.transform.localScale = Vector3.MoveTowards(MoveImg4.transform.localScale, ColorLevelManager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg5Up)
+        if (IsImg5Up && this.CompareTag("Part5"))
         {
 
             MoveImg5.transform.position = Vector3.MoveTowards(MoveImg5.transform.position, ColorLevelManager.MainPos, _Speed);
             MoveImg5.transform.localScale = Vector3.MoveTowards(MoveImg5.transform.localScale, ColorLevelManager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg6Up)
+        if (IsImg6Up && this.CompareTag("Part6"))
         {
 
             MoveImg6.transform.position = Vector3.MoveTowards(MoveImg6.transform.position, ColorLevelManager.MainPos, _Speed);
             MoveImg6.transform.localScale = Vector3.MoveTowards(MoveImg6.transform.localScale, ColorLevelManager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg7Up)
+        if (IsImg7Up && this.CompareTag("Part7"))
         {
 
             MoveImg7.transform.position = Vector3.MoveTowards(MoveImg7.transform.position, ColorLevelManager.MainPos, _Speed);

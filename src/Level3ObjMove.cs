@@ -55,43 +55,44 @@ public class Level3ObjMove : MonoBehaviour
     void Update()
     {
         // Slide the returning item and shrink or grow it toward PanelScale each frame until it
-        // reaches the start spot.
-        if (IsImg1Up == true)
+        // reaches the start spot. Only the item's own script moves it, so it takes one step a
+        // frame however many items are shown.
+        if (IsImg1Up == true && tag == "Part1")
         {
             MoveImg1.transform.position = Vector3.MoveTowards(MoveImg1.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg1.transform.localScale = Vector3.MoveTowards(MoveImg1.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));
         }
-        if (IsImg2Up == true)
+        if (IsImg2Up == true && tag == "Part2")
         {
             MoveImg2.transform.position = Vector3.MoveTowards(MoveImg2.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg2.transform.localScale = Vector3.MoveTowards(MoveImg2.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));
         }
-        if (IsImg3Up == true)
+        if (IsImg3Up == true && tag == "Part3")
         {
             MoveImg3.transform.position = Vector3.MoveTowards(MoveImg3.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg3.transform.localScale = Vector3.MoveTowards(MoveImg3.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));
         }
-        if (IsImg4Up == true)
+        if (IsImg4Up == true && tag == "Part4")
         {
             MoveImg4.transform.position = Vector3.MoveTowards(MoveImg4.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg4.transform.localScale = Vector3.MoveTowards(MoveImg4.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));
         }
-        if (IsImg5Up == true)
+        if (IsImg5Up == true && tag == "Part5")
         {
             MoveImg5.transform.position = Vector3.MoveTowards(MoveImg5.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg5.transform.localScale = Vector3.MoveTowards(MoveImg5.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));
         }
-        if (IsImg6Up == true)
+        if (IsImg6Up == true && tag == "Part6")
         {
             MoveImg6.transform.position = Vector3.MoveTowards(MoveImg6.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg6.transform.localScale = Vector3.MoveTowards(MoveImg6.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));
         }
-        if (IsImg7Up == true)
+        if (IsImg7Up == true && tag == "Part7")
         {
             MoveImg7.transform.position = Vector3.MoveTowards(MoveImg7.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg7.transform.localScale = Vector3.MoveTowards(MoveImg7.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));
         }
-        if (IsImg8Up == true)
+        if (IsImg8Up == true && tag == "Part8")
         {
             MoveImg8.transform.position = Vector3.MoveTowards(MoveImg8.transform.position, Level3Manager.MainPos, _Speed);
             MoveImg8.transform.localScale = Vector3.MoveTowards(MoveImg8.transform.localScale, Level3Manager.PanelScale, (_Speed * _Speed));

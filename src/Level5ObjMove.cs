@@ -53,33 +53,35 @@ public class Level5ObjMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (IsImg1Up)
+        // Only the piece's own script moves it, so it takes one step a frame however many pieces
+        // are shown.
+        if (IsImg1Up && this.CompareTag("Part1"))
         {
             // MoveTowards stops exactly on the target, which the == arrival check below relies on.
             MoveImg1.transform.position = Vector3.MoveTowards(MoveImg1.transform.position, Level5Manager.MainPos, _Speed);
             MoveImg1.transform.localScale = Vector3.MoveTowards(MoveImg1.transform.localScale, Level5Manager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg2Up)
+        if (IsImg2Up && this.CompareTag("Part2"))
         {
             MoveImg2.transform.position = Vector3.MoveTowards(MoveImg2.transform.position, Level5Manager.MainPos, _Speed);
             MoveImg2.transform.localScale = Vector3.MoveTowards(MoveImg2.transform.localScale, Level5Manager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg3Up)
+        if (IsImg3Up && this.CompareTag("Part3"))
         {
             MoveImg3.transform.position = Vector3.MoveTowards(MoveImg3.transform.position, Level5Manager.MainPos, _Speed);
             MoveImg3.transform.localScale = Vector3.MoveTowards(MoveImg3.transform.localScale, Level5Manager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg4Up)
+        if (IsImg4Up && this.CompareTag("Part4"))
         {
             MoveImg4.transform.position = Vector3.MoveTowards(MoveImg4.transform.position, Level5Manager.MainPos, _Speed);
             MoveImg4.transform.localScale = Vector3.MoveTowards(MoveImg4.transform.localScale, Level5Manager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg5Up)
+        if (IsImg5Up && this.CompareTag("Part5"))
         {
             MoveImg5.transform.position = Vector3.MoveTowards(MoveImg5.transform.position, Level5Manager.MainPos, _Speed);
             MoveImg5.transform.localScale = Vector3.MoveTowards(MoveImg5.transform.localScale, Level5Manager.PanelScale, _Speed * _Speed);
         }
-        if (IsImg6Up)
+        if (IsImg6Up && this.CompareTag("Part6"))
         {
             MoveImg6.transform.position = Vector3.MoveTowards(MoveImg6.transform.position, Level5Manager.MainPos, _Speed);
             MoveImg6.transform.localScale = Vector3.MoveTowards(MoveImg6.transform.localScale, Level5Manager.PanelScale, _Speed * _Speed);
