@@ -110,37 +110,37 @@ public class ColorLevelObjMove : MonoBehaviour
 
         // Returns are checked after the moves so a piece arriving this frame is finished this same
         // frame.
-        if (IsImg1Up && MoveImg1.transform.position == ColorLevelManager.MainPos)
+        if (IsImg1Up && MoveImg1.transform.position == ColorLevelManager.MainPos && MoveImg1.transform.localScale == ColorLevelManager.PanelScale)
         {
             MoveImg1.GetComponent<Animator>().enabled = true;
             IsImg1Up = false;
         }
-        if (IsImg2Up && MoveImg2.transform.position == ColorLevelManager.MainPos)
+        if (IsImg2Up && MoveImg2.transform.position == ColorLevelManager.MainPos && MoveImg2.transform.localScale == ColorLevelManager.PanelScale)
         {
             MoveImg2.GetComponent<Animator>().enabled = true;
             IsImg2Up = false;
         }
-        if (IsImg3Up && MoveImg3.transform.position == ColorLevelManager.MainPos)
+        if (IsImg3Up && MoveImg3.transform.position == ColorLevelManager.MainPos && MoveImg3.transform.localScale == ColorLevelManager.PanelScale)
         {
             MoveImg3.GetComponent<Animator>().enabled = true;
             IsImg3Up = false;
         }
-        if (IsImg4Up && MoveImg4.transform.position == ColorLevelManager.MainPos)
+        if (IsImg4Up && MoveImg4.transform.position == ColorLevelManager.MainPos && MoveImg4.transform.localScale == ColorLevelManager.PanelScale)
         {
             MoveImg4.GetComponent<Animator>().enabled = true;
             IsImg4Up = false;
         }
-        if (IsImg5Up && MoveImg5.transform.position == ColorLevelManager.MainPos)
+        if (IsImg5Up && MoveImg5.transform.position == ColorLevelManager.MainPos && MoveImg5.transform.localScale == ColorLevelManager.PanelScale)
         {
             MoveImg5.GetComponent<Animator>().enabled = true;
             IsImg5Up = false;
         }
-        if (IsImg6Up && MoveImg6.transform.position == ColorLevelManager.MainPos)
+        if (IsImg6Up && MoveImg6.transform.position == ColorLevelManager.MainPos && MoveImg6.transform.localScale == ColorLevelManager.PanelScale)
         {
             MoveImg6.GetComponent<Animator>().enabled = true;
             IsImg6Up = false;
         }
-        if (IsImg7Up && MoveImg7.transform.position == ColorLevelManager.MainPos)
+        if (IsImg7Up && MoveImg7.transform.position == ColorLevelManager.MainPos && MoveImg7.transform.localScale == ColorLevelManager.PanelScale)
         {
             MoveImg7.GetComponent<Animator>().enabled = true;
             IsImg7Up = false;

@@ -121,42 +121,42 @@ public class Level2ObjMove : MonoBehaviour
 
         // Returns are checked after the moves so a piece arriving this frame is finished this same
         // frame.
-        if (IsImg1Up && MoveImg1.transform.position == Level2Manager.MainPos)
+        if (IsImg1Up && MoveImg1.transform.position == Level2Manager.MainPos && MoveImg1.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg1.GetComponent<Animator>().enabled = true;
             IsImg1Up = false;
         }
-        if (IsImg2Up && MoveImg2.transform.position == Level2Manager.MainPos)
+        if (IsImg2Up && MoveImg2.transform.position == Level2Manager.MainPos && MoveImg2.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg2.GetComponent<Animator>().enabled = true;
             IsImg2Up = false;
         }
-        if (IsImg3Up && MoveImg3.transform.position == Level2Manager.MainPos)
+        if (IsImg3Up && MoveImg3.transform.position == Level2Manager.MainPos && MoveImg3.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg3.GetComponent<Animator>().enabled = true;
             IsImg3Up = false;
         }
-        if (IsImg4Up && MoveImg4.transform.position == Level2Manager.MainPos)
+        if (IsImg4Up && MoveImg4.transform.position == Level2Manager.MainPos && MoveImg4.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg4.GetComponent<Animator>().enabled = true;
             IsImg4Up = false;
         }
-        if (IsImg5Up && MoveImg5.transform.position == Level2Manager.MainPos)
+        if (IsImg5Up && MoveImg5.transform.position == Level2Manager.MainPos && MoveImg5.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg5.GetComponent<Animator>().enabled = true;
             IsImg5Up = false;
         }
-        if (IsImg6Up && MoveImg6.transform.position == Level2Manager.MainPos)
+        if (IsImg6Up && MoveImg6.transform.position == Level2Manager.MainPos && MoveImg6.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg6.GetComponent<Animator>().enabled = true;
             IsImg6Up = false;
         }
-        if (IsImg7Up && MoveImg7.transform.position == Level2Manager.MainPos)
+        if (IsImg7Up && MoveImg7.transform.position == Level2Manager.MainPos && MoveImg7.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg7.GetComponent<Animator>().enabled = true;
             IsImg7Up = false;
         }
-        if (IsImg8Up && MoveImg8.transform.position == Level2Manager.MainPos)
+        if (IsImg8Up && MoveImg8.transform.position == Level2Manager.MainPos && MoveImg8.transform.localScale == Level2Manager.PanelScale)
         {
             MoveImg8.GetComponent<Animator>().enabled = true;
             IsImg8Up = false;

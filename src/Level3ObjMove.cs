@@ -99,50 +99,51 @@ public class Level3ObjMove : MonoBehaviour
         }
 
         // Exact Vector3 equality works here because MoveTowards returns the target itself once
-        // within one step. It restores the panel sprite and ends the return.
-        if (IsImg1Up == true && MoveImg1.transform.position == Level3Manager.MainPos)
+        // within one step. Once position and the slower scale are both back, it restores the panel
+        // sprite and ends the return.
+        if (IsImg1Up == true && MoveImg1.transform.position == Level3Manager.MainPos && MoveImg1.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg1.GetComponent<SpriteRenderer>().sprite = PanelTowel[0];
             IsImg1Up = false;
         }
 
-        if (IsImg2Up == true && MoveImg2.transform.position == Level3Manager.MainPos)
+        if (IsImg2Up == true && MoveImg2.transform.position == Level3Manager.MainPos && MoveImg2.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg2.GetComponent<SpriteRenderer>().sprite = PanelTowel[1];
             IsImg2Up = false;
         }
 
-        if (IsImg3Up == true && MoveImg3.transform.position == Level3Manager.MainPos)
+        if (IsImg3Up == true && MoveImg3.transform.position == Level3Manager.MainPos && MoveImg3.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg3.GetComponent<SpriteRenderer>().sprite = PanelTowel[2];
             IsImg3Up = false;
         }
 
-        if (IsImg4Up == true && MoveImg4.transform.position == Level3Manager.MainPos)
+        if (IsImg4Up == true && MoveImg4.transform.position == Level3Manager.MainPos && MoveImg4.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg4.GetComponent<SpriteRenderer>().sprite = PanelTowel[3];
             IsImg4Up = false;
         }
 
-        if (IsImg5Up == true && MoveImg5.transform.position == Level3Manager.MainPos)
+        if (IsImg5Up == true && MoveImg5.transform.position == Level3Manager.MainPos && MoveImg5.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg5.GetComponent<SpriteRenderer>().sprite = PanelTowel[4];
             IsImg5Up = false;
         }
 
-        if (IsImg6Up == true && MoveImg6.transform.position == Level3Manager.MainPos)
+        if (IsImg6Up == true && MoveImg6.transform.position == Level3Manager.MainPos && MoveImg6.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg6.GetComponent<SpriteRenderer>().sprite = PanelTowel[5];
             IsImg6Up = false;
         }
 
-        if (IsImg7Up == true && MoveImg7.transform.position == Level3Manager.MainPos)
+        if (IsImg7Up == true && MoveImg7.transform.position == Level3Manager.MainPos && MoveImg7.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg7.GetComponent<SpriteRenderer>().sprite = PanelTowel[6];
             IsImg7Up = false;
         }
 
-        if (IsImg8Up == true && MoveImg8.transform.position == Level3Manager.MainPos)
+        if (IsImg8Up == true && MoveImg8.transform.position == Level3Manager.MainPos && MoveImg8.transform.localScale == Level3Manager.PanelScale)
         {
             MoveImg8.GetComponent<SpriteRenderer>().sprite = PanelTowel[7];
             IsImg8Up = false;

@@ -88,21 +88,21 @@ public class Level5ObjMove : MonoBehaviour
         }
      
         //---------------------Img1
-        if (IsImg1Up && MoveImg1.transform.position == Level5Manager.MainPos)
+        if (IsImg1Up && MoveImg1.transform.position == Level5Manager.MainPos && MoveImg1.transform.localScale == Level5Manager.PanelScale)
         {
             MoveImg1.GetComponent<Animator>().enabled = true;
             IsImg1Up = false;
         }
 
         //---------------------Img2
-        if (IsImg2Up && MoveImg2.transform.position == Level5Manager.MainPos)
+        if (IsImg2Up && MoveImg2.transform.position == Level5Manager.MainPos && MoveImg2.transform.localScale == Level5Manager.PanelScale)
         {
             MoveImg2.GetComponent<Animator>().enabled = true;
             IsImg2Up = false;
         }
 
         //---------------------Img3
-        if (IsImg3Up && MoveImg3.transform.position == Level5Manager.MainPos)
+        if (IsImg3Up && MoveImg3.transform.position == Level5Manager.MainPos && MoveImg3.transform.localScale == Level5Manager.PanelScale)
         {
             MoveImg3.GetComponent<Animator>().enabled = true;
             IsImg3Up = false;
@@ -112,7 +112,7 @@ public class Level5ObjMove : MonoBehaviour
 
 
         //---------------------Img4
-        if (IsImg4Up && MoveImg4.transform.position == Level5Manager.MainPos)
+        if (IsImg4Up && MoveImg4.transform.position == Level5Manager.MainPos && MoveImg4.transform.localScale == Level5Manager.PanelScale)
         {
             MoveImg4.GetComponent<Animator>().enabled = true;
             IsImg4Up = false;
@@ -122,7 +122,7 @@ public class Level5ObjMove : MonoBehaviour
 
 
         //---------------------Img5
-        if (IsImg5Up && MoveImg5.transform.position == Level5Manager.MainPos)
+        if (IsImg5Up && MoveImg5.transform.position == Level5Manager.MainPos && MoveImg5.transform.localScale == Level5Manager.PanelScale)
         {
             MoveImg5.GetComponent<Animator>().enabled = true;
             IsImg5Up = false;
@@ -132,7 +132,7 @@ public class Level5ObjMove : MonoBehaviour
 
 
         //---------------------Img6
-        if (IsImg6Up && MoveImg6.transform.position == Level5Manager.MainPos)
+        if (IsImg6Up && MoveImg6.transform.position == Level5Manager.MainPos && MoveImg6.transform.localScale == Level5Manager.PanelScale)
         {
             MoveImg6.GetComponent<Animator>().enabled = true;
             IsImg6Up = false;
