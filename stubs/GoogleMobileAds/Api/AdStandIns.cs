@@ -1,5 +1,5 @@
-// Empty stand-ins for the three ad SDK types that src/GoogleMobileAds names and that the first
-// commit lacks; nothing in the game calls the ad code, it only has to compile.
+// Empty stand-ins for the three ad SDK types that src/GoogleMobileAds names; nothing in the game
+// calls the ad code, it only has to compile.
 using System;
 
 namespace GoogleMobileAds.Api
